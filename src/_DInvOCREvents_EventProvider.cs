@@ -1,0 +1,59 @@
+namespace INVOCRLib
+{
+    using System;
+    using System.Runtime.InteropServices;
+    using System.Runtime.InteropServices.ComTypes;
+    using System.Collections;
+
+    internal sealed partial class _DInvOCREvents_EventProvider : _DInvOCREvents_Event, IDisposable
+    {
+        //Keep a reference to the connection point container
+        private IConnectionPointContainer m_ConnectionPointContainer;
+        private ArrayList m_aEventSinkHelpers;
+        private IConnectionPoint m_ConnectionPoint;
+
+        // ************************************************************************
+        // Initialization
+        // ************************************************************************
+        private void Init()
+        {
+            IConnectionPoint tmpConnectionPoint = null;
+
+            // The connection point is looked up by the interface ID of the event interface, built
+            // here from its 16 bytes.
+            Guid tmp = new Guid(new byte[] {
+                0x79, 0xe7, 0x9,
+                0x2f, 0xaa, 0x14,
+                0x14, 0x4f, 0x9f,
+                0xa8, 0x7b, 0xe5,
+                0xd8, 0xeb, 0x5f,
+                0x9b });
+            // A failing HRESULT surfaces as a COMException, leaving m_ConnectionPoint and the list
+            // unset.
+            m_ConnectionPointContainer.FindConnectionPoint(ref tmp, out tmpConnectionPoint);
+
+            m_ConnectionPoint = (IConnectionPoint)tmpConnectionPoint;
+            m_aEventSinkHelpers = new ArrayList();
+        }
+
+        // ************************************************************************
+        // Constructor
+        // ************************************************************************
+        public _DInvOCREvents_EventProvider(object obj)
+        {
+            // The cast throws InvalidCastException for objects without connection points; Init is
+            // not called here, so both fields stay null until it runs.
+            m_ConnectionPointContainer = (IConnectionPointContainer)obj;     
+        }
+
+        // ************************************************************************
+        // IDisposable
+        // ************************************************************************
+        public void Dispose()
+        {
+            Finalize();
+            // Keeps the garbage collector from running the finalizer again after Dispose.
+            GC.SuppressFinalize(this);
+        }
+    }
+}
