@@ -181,4 +181,34 @@ namespace INVOCRLib
         [DispId(-552)]
         void AboutBox();
     }
+
+    /// <summary>
+    /// The component's event dispinterface. It declares no handlers.
+    /// </summary>
+    [ComImport]
+    [TypeLibType(TypeLibTypeFlags.FHidden | TypeLibTypeFlags.FDispatchable)]
+    [Guid("2F09E779-14AA-4F14-9FA8-7BE5D8EB5F9B")]
+    [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
+    public interface _DInvOCREvents
+    {
+    }
+
+    /// <summary>
+    /// Coclass interface: new InvOCR() creates an InvOCRClass.
+    /// </summary>
+    [ComImport]
+    [Guid("8B0DB54E-EE9B-4829-B1EA-44EACAAEA8FA")]
+    [CoClass(typeof(InvOCRClass))]
+    public interface InvOCR : _DInvOCR, _DInvOCREvents_Event
+    {
+    }
+
+    /// <summary>
+    /// Binds the event interface to its provider; it has no members, as _DInvOCREvents has none.
+    /// </summary>
+    [ComEventInterface(typeof(_DInvOCREvents), typeof(_DInvOCREvents_EventProvider))]
+    [TypeLibType(TypeLibTypeFlags.FHidden)]
+    public interface _DInvOCREvents_Event
+    {
+    }
 }

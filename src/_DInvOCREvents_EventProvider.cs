@@ -55,5 +55,16 @@ namespace INVOCRLib
             // Keeps the garbage collector from running the finalizer again after Dispose.
             GC.SuppressFinalize(this);
         }
+
+        // Unadvises every sink and releases the connection point; without Init there is none.
+        public void Finalize()
+        {
+            if (m_ConnectionPoint == null)
+                return;
+            foreach (_DInvOCREvents_SinkHelper sink in m_aEventSinkHelpers)
+                m_ConnectionPoint.Unadvise(sink.m_dwCookie);
+            Marshal.ReleaseComObject(m_ConnectionPoint);
+            m_ConnectionPoint = null;
+        }
     }
 }
