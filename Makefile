@@ -6,4 +6,8 @@ stubs/libole32.so: stubs/invocr.c
 test: stubs/libole32.so
 	dotnet test tests
 
-.PHONY: test
+example: stubs/libole32.so
+	dotnet build -v q --nologo example
+	mono example/bin/Debug/net48/Example.exe $(ID) $(FILE)
+
+.PHONY: test example
