@@ -19,18 +19,11 @@ namespace INVOCRLib
         {
             IConnectionPoint tmpConnectionPoint = null;
 
-            // The connection point is looked up by the interface ID of the event interface, built
-            // here from its 16 bytes.
-            Guid tmp = new Guid(new byte[] {
-                0x79, 0xe7, 0x9,
-                0x2f, 0xaa, 0x14,
-                0x14, 0x4f, 0x9f,
-                0xa8, 0x7b, 0xe5,
-                0xd8, 0xeb, 0x5f,
-                0x9b });
+            // The connection point is looked up by the interface ID of the event interface.
+            Guid eventsIid = typeof(_DInvOCREvents).GUID;
             // A failing HRESULT surfaces as a COMException, leaving m_ConnectionPoint and the list
             // unset.
-            m_ConnectionPointContainer.FindConnectionPoint(ref tmp, out tmpConnectionPoint);
+            m_ConnectionPointContainer.FindConnectionPoint(ref eventsIid, out tmpConnectionPoint);
 
             m_ConnectionPoint = (IConnectionPoint)tmpConnectionPoint;
             m_aEventSinkHelpers = new ArrayList();
