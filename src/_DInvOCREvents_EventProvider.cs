@@ -17,15 +17,12 @@ namespace INVOCRLib
         // ************************************************************************
         private void Init()
         {
-            IConnectionPoint tmpConnectionPoint = null;
-
             // The connection point is looked up by the interface ID of the event interface.
             Guid eventsIid = typeof(_DInvOCREvents).GUID;
             // A failing HRESULT surfaces as a COMException, leaving m_ConnectionPoint and the list
             // unset.
-            m_ConnectionPointContainer.FindConnectionPoint(ref eventsIid, out tmpConnectionPoint);
+            m_ConnectionPointContainer.FindConnectionPoint(ref eventsIid, out m_ConnectionPoint);
 
-            m_ConnectionPoint = (IConnectionPoint)tmpConnectionPoint;
             m_aEventSinkHelpers = new ArrayList();
         }
 
