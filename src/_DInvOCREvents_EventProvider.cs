@@ -41,13 +41,11 @@ namespace INVOCRLib
         // ************************************************************************
         public void Dispose()
         {
-            Finalize();
-            // Keeps the garbage collector from running the finalizer again after Dispose.
-            GC.SuppressFinalize(this);
+            Disconnect();
         }
 
         // Unadvises every sink and releases the connection point; without Init there is none.
-        public void Finalize()
+        private void Disconnect()
         {
             if (m_ConnectionPoint == null)
                 return;
